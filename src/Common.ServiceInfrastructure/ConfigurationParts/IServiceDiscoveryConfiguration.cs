@@ -1,0 +1,17 @@
+using System;
+
+/// <summary>
+/// Defines the configuration needed to discover and talk to Service Discovery
+/// </summary>
+namespace Common.ServiceInfrastructure.ConfigurationParts
+{
+    public interface IServiceDiscoveryConfiguration
+    {
+        /// <summary>
+        /// The uri of Service Discovery
+        /// DEFAULT_VALUE = http://docker.for.mac.localhost:8500/
+        /// ENVIRONMENT_VARIABLE = ConsulUri
+        /// </summary>
+        Uri ConsulUri { get; set; }
+    }
+}

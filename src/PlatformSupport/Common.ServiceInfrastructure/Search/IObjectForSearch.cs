@@ -1,0 +1,7 @@
+namespace Common.ServiceInfrastructure.Search
+{
+    public interface IObjectForSearch
+    {
+        string ID { get; set; }
+    }
+}
