@@ -28,42 +28,37 @@ namespace Common.ServiceInfrastructure.Logging
             var indexName = string.IsNullOrWhiteSpace(_indexNamePrefix) ? string.Format("{0}{1}", methodName.ToLower(), _logSuffixType.GetSuffixString())
                 : string.Format("{0}{1}", string.Format("{0}-{1}", _indexNamePrefix, methodName.ToLower()).Underscore().Dasherize(), _logSuffixType.GetSuffixString());
 
-            IExistsResponse indexExistsResponse = null;
+            ExistsResponse indexExistsResponse = null;
 
             try
             {
-                indexExistsResponse = await client.IndexExistsAsync(new IndexExistsRequest(Indices.Parse(indexName)));
+                indexExistsResponse = await client.Indices.ExistsAsync(new IndexExistsRequest(Indices.Parse(indexName)));
             }
             catch { }
 
             if (indexExistsResponse == null || !indexExistsResponse.Exists)
             {
-                await client.CreateIndexAsync(indexName, index => index
+                await client.Indices.CreateAsync(indexName, index => index
                         .Index(indexName)
                         .Aliases(a => a.Alias(_groupNameAlias))
-                        .Mappings(ms =>
-                            new MappingsDescriptor()
-                                .Map<TParameter>(x => x.AutoMap())
-                                .Map<MethodCall>(x => x.AutoMap())
-                        ));
+                        .Map<MethodCall>(x => x.AutoMap()));
 
             }
 
-            var aliasExistsResponse = await client.AliasExistsAsync(a => a.Name(_groupNameAlias).Index(indexName));
+            var aliasExistsResponse = await client.Indices.AliasExistsAsync(_groupNameAlias, a => a.Index(indexName));
 
             if (!aliasExistsResponse.Exists)
             {
                 var addAliasDescriptor = new BulkAliasDescriptor()
                             .Add(add => add.Alias(_groupNameAlias).Index(indexName));
 
-                await client.AliasAsync(addAliasDescriptor);
+                await client.Indices.BulkAliasAsync(addAliasDescriptor);
             }
 
             var methodCall = new MethodCall(methodName, new[] { parameterObject }, DateTime.Now);
 
             await client.IndexAsync(methodCall, idx => idx
                 .Index(indexName)
-                .Type<MethodCall>()
                 .Id(Guid.NewGuid().ToString())
                 );
         }

@@ -71,7 +71,7 @@ namespace Common.ServiceInfrastructure.Logging
 
                 var type = _typeFinder.GetTypeFromFullName(documentTypeName);
 
-                var jEvent = JObject.Parse(document.ToString());
+                var jEvent = JObject.FromObject(document);
 
                 var typeInfo = type.GetTypeInfo();
 
