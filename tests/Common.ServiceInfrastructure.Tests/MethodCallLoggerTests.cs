@@ -27,8 +27,9 @@ namespace Common.ServiceInfrastructure.Tests
         }
 
         [Fact]
-        public async Task WithoutAPrefixTheIndexIsTheLowerCasedMethodName()
+        public async Task WithoutAPrefixTheIndexIsTheLowerCasedMethodNameAndAnIndexOutsideTheAliasJoinsIt()
         {
+            await ElasticsearchNode.Client.Indices.CreateAsync("checkavailability");
             var logger = new MethodCallLogger("other-calls", ElasticsearchNode.Uri, "", LogSuffixType.None);
 
             await logger.LogMethodCall("CheckAvailability", new ServiceNotAvailableLogEntry { ServiceName = "Offers" });
