@@ -1,10 +1,10 @@
 using System;
 
-/// <summary>
-/// Defines the configuration needed to discover and talk to Service Discovery
-/// </summary>
 namespace Common.ServiceInfrastructure.ConfigurationParts
 {
+    /// <summary>
+    /// Defines the configuration needed to discover and talk to Service Discovery
+    /// </summary>
     public interface IServiceDiscoveryConfiguration
     {
         /// <summary>

@@ -16,13 +16,13 @@ namespace Common.ServiceInfrastructure.Logging
         private readonly string _aliasName;
         private readonly TypeFinder _typeFinder;
 
-        public EventLogQuery(string aliasName, Uri elasticSearchUri, Assembly[] _typeLookupAssemblies)
+        public EventLogQuery(string aliasName, Uri elasticSearchUri, Assembly[] typeLookupAssemblies)
         {
             _aliasName = aliasName;
 
             _connectionSettings = new ConnectionSettings(elasticSearchUri);
 
-            _typeFinder = new TypeFinder(_typeLookupAssemblies);
+            _typeFinder = new TypeFinder(typeLookupAssemblies);
         }
 
         public async Task<IEnumerable<string>> GetByID(string id, string eventGroupName)
@@ -63,21 +63,17 @@ namespace Common.ServiceInfrastructure.Logging
 
             foreach (var hit in response.Hits)
             {
-                object document = hit.Source;
-
                 var indexName = hit.Index.Humanize(LetterCasing.Title);
 
                 var documentTypeName = hit.Type;
 
                 var type = _typeFinder.GetTypeFromFullName(documentTypeName);
 
-                var jEvent = JObject.FromObject(document);
+                var jEvent = JObject.FromObject(hit.Source);
 
-                var typeInfo = type.GetTypeInfo();
+                var htmlEntry = jEvent.ToHTML(indexName, layout: HTMLLayout.Vertical, logEntryType: type.GetTypeInfo(), headerTagPropertyName: headerTagPropertyName);
 
-                var htmlentry = jEvent.ToHTML(indexName, layout: HTMLLayout.Vertical, logEntryType: typeInfo, headerTagPropertyName: headerTagPropertyName);
-
-                results.Add(htmlentry);
+                results.Add(htmlEntry);
             }
 
             return results;

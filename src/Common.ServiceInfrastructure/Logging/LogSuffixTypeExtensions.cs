@@ -1,4 +1,3 @@
-using Humanizer;
 using System;
 
 namespace Common.ServiceInfrastructure.Logging

@@ -1,6 +1,5 @@
 using System;
 using System.Threading.Tasks;
-using Elasticsearch.Net;
 using Humanizer;
 using Nest;
 
